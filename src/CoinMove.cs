@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class CoinMove : MonoBehaviour
+{
+    private bool actived = false;
+    private float startTime = 0;
+    private Transform tr;
+
+    void Awake()
+    {
+        tr = transform.parent;
+    }
+    void OnEnable()
+    {
+        actived = false;
+    }
+
+    /// <summary>
+    /// startTime grows by 5 per second and is used as the Lerp factor, so the coin reaches the
+    /// player after about 0.2 s.
+    /// </summary>
+    void Update()
+    {
+        if (!actived) return;
+        startTime += Time.deltaTime * 5;
+        tr.position = Vector3.Lerp(tr.position, Player.self.transform.position, startTime);
+    }
+
+    /// <summary>
+    /// Only a trigger entered while the magnet is active starts the pull; otherwise the coin stays
+    /// put.
+    /// </summary>
+    void OnTriggerEnter()
+    {
+        if (Player.self.magnetLastTime > 0)
+        {
+            actived = true;
+            startTime = 0;
+        }
+    }
+}

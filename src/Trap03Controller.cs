@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; the trap works through its trigger components.
+/// </summary>
+public class Trap03Controller : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
