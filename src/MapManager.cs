@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
 
 /// <summary>
 /// Builds the endless road by taking pieces from ObjectPool and recycling the oldest piece as the
