@@ -2,10 +2,7 @@
 // made: it answers unpaid. Only a test's own call can make it answer paid (answerPaid is internal
 // to this assembly and its tests), which sends OnBuySuccess(item) to the receiver.
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-
-[assembly: InternalsVisibleTo("Tests")]
 
 public static class Store
 {

@@ -5,6 +5,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Host")]
+[assembly: InternalsVisibleTo("Tests")]
 
 namespace UnityEngine
 {
@@ -43,6 +47,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reset();
+			Physics.inside.Clear();
 			Random.seed = 1;
 		}
 

@@ -88,7 +88,14 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		static Dictionary<Component, HashSet<Collider>> inside = new Dictionary<Component, HashSet<Collider>>();
+		internal static Dictionary<Component, HashSet<Collider>> inside = new Dictionary<Component, HashSet<Collider>>();
+
+		/// <summary>The triggers that a controller or body stood in at the last physics step.</summary>
+		internal static IEnumerable<Collider> Inside(Component mover)
+		{
+			HashSet<Collider> set;
+			return inside.TryGetValue(mover, out set) ? set : new HashSet<Collider>();
+		}
 
 		internal static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
 		{
