@@ -7,8 +7,8 @@ public static partial class Scenes
 {
 	static GameObject Hints(GameObject panel, params string[] names)
 	{
-		GameObject tutorial = Go("tutorial", panel);
-		foreach (string name in names) Label(tutorial, name + " hint", name);
+		GameObject tutorial = Hidden("tutorial", panel);
+		foreach (string name in names) Label(tutorial, name + " hint", name).gameObject.SetActive(false);
 		return tutorial;
 	}
 

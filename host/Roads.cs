@@ -69,8 +69,8 @@ public static partial class Scenes
 		ObjectUtil objects = Piece(root, V(0, 0, 60), 0, 8, trapZ);
 		objects.traps = new[] { objects.traps[0], Traps(root, "traps 2", trapZ + 10) };
 		Floor(root, 0, 30, 30, 60);
-		Add<CanHitTrigger>(Box(root, "can hit", V(0, 3, 1), V(30, 6, 2), true)).canHit = true;
-		GameObject end = Box(root, "road end", V(0, 3, 56), V(30, 6, 2), true);
+		Add<CanHitTrigger>(Box(root, "can hit", V(0, 3, 1), V(30, 30, 2), true)).canHit = true;
+		GameObject end = Box(root, "road end", V(0, 3, 56), V(30, 30, 2), true);
 		Add<RoadEndTrigger>(end);
 		Go("revive point", end, V(0, -3, 0));
 		return root;
@@ -78,7 +78,7 @@ public static partial class Scenes
 
 	static GameObject Turn(GameObject root, string name, Vector3 center)
 	{
-		GameObject turn = Box(root, name, center, V(30, 6, 30), true);
+		GameObject turn = Box(root, name, center, V(30, 30, 30), true);
 		turn.tag = "turn box";
 		return turn;
 	}
@@ -94,7 +94,8 @@ public static partial class Scenes
 		return root;
 	}
 
-	// A junction: the road ends in a crossbar with an exit to each side, side1 left and side2 right.
+	// A junction: the road ends in a crossbar with an exit to each side, side1 left and side2 right,
+	// and a wall ahead.
 	static GameObject Street(string name, string turn)
 	{
 		GameObject root = Go(name, holder);
@@ -104,10 +105,12 @@ public static partial class Scenes
 		street.side2 = Go("side2", root, V(45, 0, 55), 90).transform;
 		Floor(root, 0, 20, 30, 40);
 		Floor(root, 0, 55, 90, 30);
+		Box(root, "wall", V(0, 5, 72), V(90, 10, 4), false);
+		Add<CanHitTrigger>(Box(root, "can hit", V(0, 3, 1), V(30, 30, 2), true)).canHit = true;
 		Turn(root, turn, V(0, 3, 55));
 		for (int side = 1; side <= 2; side++)
 		{
-			StreetEndTrigger exit = Add<StreetEndTrigger>(Box(root, "street end " + side, V(side == 1 ? -40 : 40, 3, 55), V(2, 6, 30), true));
+			StreetEndTrigger exit = Add<StreetEndTrigger>(Box(root, "street end " + side, V(side == 1 ? -40 : 40, 3, 55), V(2, 30, 30), true));
 			exit.myStreetUtil = street;
 			exit.index = side;
 		}
@@ -122,8 +125,8 @@ public static partial class Scenes
 		StreetUtil street = root.GetComponent<StreetUtil>();
 		street.side1 = root.GetComponent<RoadUtil>().m_end;
 		Floor(root, 0, 30, 30, 60);
-		Add<LevelTrigger>(Box(root, "level trigger", V(0, 3, 20), V(30, 6, 2), true)).level = level;
-		StreetEndTrigger exit = Add<StreetEndTrigger>(Box(root, "street end 1", V(0, 3, 58), V(30, 6, 2), true));
+		Add<LevelTrigger>(Box(root, "level trigger", V(0, 3, 20), V(30, 30, 2), true)).level = level;
+		StreetEndTrigger exit = Add<StreetEndTrigger>(Box(root, "street end 1", V(0, 3, 58), V(30, 30, 2), true));
 		exit.myStreetUtil = street;
 		exit.index = 1;
 		return root;

@@ -12,6 +12,7 @@ public static partial class Scenes
 	{
 		Engine.RegisterScene("loading", Loading);
 		Engine.RegisterScene("main", MainScene);
+		RegisterLevels();
 	}
 
 	static Vector3 V(float x, float y, float z) { return new Vector3(x, y, z); }
@@ -159,6 +160,7 @@ public static partial class Scenes
 		player.m_headTransform = Go("head", go, V(0, 5, 0)).transform;
 		player.invincibleObj = Go("invincible effect", go);
 		player.magnetObj = Go("magnet effect", go);
+		player.canRun = true;
 		player.minSpeed = player.moveSpeed = 30;
 		player.maxSpeed = 60;
 		player.m_accelerationSpeed = 80;

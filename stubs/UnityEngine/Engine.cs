@@ -272,14 +272,14 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 				if (coroutines.Contains(c) && c.frame < Time.frameCount && c.Ready()) c.Step();
 			foreach (Pending p in invokes.ToArray())
-				if (p.time <= Time.time)
+				if (Time.Reached(p.time))
 				{
 					invokes.Remove(p);
 					if (p.target) Call(p.target, p.method);
 				}
 			Phase(live, "LateUpdate");
 			foreach (Pending p in destroys.ToArray())
-				if (p.time <= Time.time) { destroys.Remove(p); DestroyNow(p.obj); }
+				if (Time.Reached(p.time)) { destroys.Remove(p); DestroyNow(p.obj); }
 		}
 
 		static void Phase(Behaviour[] live, string name)
@@ -300,7 +300,7 @@ namespace UnityEngine
 		internal bool Ready()
 		{
 			object wait = routine.Current;
-			if (wait is WaitForSeconds) return Time.time >= until;
+			if (wait is WaitForSeconds) return Time.Reached(until);
 			if (wait is Coroutine c) return c.done;
 			if (wait is AsyncOperation a) return a.isDone;
 			if (wait is WWW w) { w.Wait(); return true; }
