@@ -12,6 +12,13 @@ public static partial class Scenes
 		return tutorial;
 	}
 
+	static GameObject Icon(GameObject parent, string name)
+	{
+		UISprite icon = Add<UISprite>(Go(name, parent));
+		icon.spriteName = name;
+		return icon.gameObject;
+	}
+
 	static GameObject Find(GameObject parent, string name) { return parent.transform.FindChild(name).gameObject; }
 
 	static GameObject SharePrefab()
@@ -117,7 +124,7 @@ public static partial class Scenes
 			CharacterButton button = Add<CharacterButton>(Go("c" + i, choose.characterPage, V(i * 100, 0, 0)));
 			button.index = i;
 			button.selectTrans = select.transform;
-			button.lockIcon = Go("lock", button.gameObject);
+			button.lockIcon = Icon(button.gameObject, "lock");
 			button.buyButton = buy;
 			button.okButton = ok;
 		}
@@ -134,7 +141,7 @@ public static partial class Scenes
 		missions.missionLabel = Label(pm.challengePanel, "mission");
 		missions.missionNames = new[] { "Level 1: the road", "Level 2: the forest" };
 		GameObject grid = Go("grid", pm.challengePanel);
-		GameObject lockIcon = Go("lock", holder);
+		GameObject lockIcon = Icon(holder, "lock");
 		for (int i = 0; i < 2; i++)
 		{
 			LevelItem item = Add<LevelItem>(Go("" + i, grid, V((i % 2) * 300, 0, 0)));

@@ -96,7 +96,7 @@ public static class Program
 		foreach (UISlider slider in shown.Select(go => go.GetComponent<UISlider>()).Where(l => l != null))
 			s.WriteLine("slider " + slider.name + ": " + slider.value.ToString("0.00"));
 		foreach (UISprite sprite in shown.Select(go => go.GetComponent<UISprite>()).Where(l => l != null && l.spriteName != null))
-			s.WriteLine("sprite " + sprite.name + ": " + sprite.spriteName);
+			s.WriteLine("sprite " + sprite.transform.parent.name + "/" + sprite.name + ": " + sprite.spriteName + " " + sprite.fillAmount.ToString("0.0"));
 		if (Player.self && Player.self.gameObject.activeInHierarchy)
 		{
 			Transform p = Player.self.transform;

@@ -45,6 +45,7 @@ public class ResurrectPanel : MonoBehaviour {
 	//buy coins to resurrect
 	public void Buy()
 	{
+		Store.Purchase(buyItemName, gameObject);
 	}
 
 

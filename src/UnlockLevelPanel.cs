@@ -28,7 +28,7 @@ public class UnlockLevelPanel : MonoBehaviour {
 	public void Buy()
 	{
 		Dismiss();
-		
+		Store.Purchase(buyItemName, gameObject);
 	}
 	
 	/// <summary>

@@ -53,6 +53,16 @@ public class Session
 		return game;
 	}
 
+	/// <summary>Starts a story level from the menus on a save whose tutorial is done.</summary>
+	public static Session Level(int level)
+	{
+		Session game = new Session();
+		Data.Self.Tutorial = true;
+		Data.Self.SetLevelUnlocked(level);
+		game.Do("click challenge", "click play", "click " + level, "click start", "wait 0.5");
+		return game;
+	}
+
 	/// <summary>Runs, turning in the turn boxes of junctions and corners as asked, until the condition holds.</summary>
 	public void Drive(Func<bool> done, bool junctions = true, bool corners = true, bool invincible = true, float seconds = 60)
 	{
@@ -74,8 +84,9 @@ public class Session
 	public void HitABlock()
 	{
 		Player.self.invincibleLastTime = -1;
-		Place("block", 10);
+		GameObject block = Place("block", 10);
 		Until(() => Player.self.gameState == GameState.dead, 1);
+		UnityEngine.Object.Destroy(block);
 	}
 
 	/// <summary>A copy of the first object of that name (a prefab's too), ahead of the player and to its side.</summary>
