@@ -109,8 +109,9 @@ public static partial class Scenes
 		choose.treasureLabel = Label(c, "treasure", "");
 		choose.lifeLabel = Label(c, "life", "");
 		choose.characterName = new[] { "Runner", "Archer", "Knight" };
-		choose.unlockNeedLifeCount = new[] { 0, 5, 8 };
-		choose.characters = new[] { Go("preview 0", c), Go("preview 1", c), Go("preview 2", c) };
+		choose.unlockNeedLifeCount = new[] { 0, 3, 8 };
+		choose.characters = new GameObject[3];
+		for (int i = 0; i < 3; i++) choose.characters[i] = Label(c, "preview " + i, choose.characterName[i]).gameObject;
 		choose.characterPage = Go("character page", c);
 		Button(c, "play", pm, "ClickPlay");
 		Button(c, "back", pm, "ChooseBack");

@@ -26,8 +26,8 @@ public class CharacterUnlockPanel : MonoBehaviour {
 		// closes it without deducting or unlocking.
 		if (Data.Self.Life >= life) {
 			Data.Self.Life -= life;
-			Data.Self.SetCharacterUnlocked(index);
 			Data.Self.CharacterIndex = index;
+			Data.Self.SetCharacterUnlocked(index);
 		}
 		close();
 	}
