@@ -83,6 +83,17 @@ public class MenuTests
 		game.Do("wait 5");
 		point = GameObject.Find("camera path/point 2").transform.position;
 		Assert.True(Vector3.Distance(point, Camera.main.transform.position) < 0.5f);
+
+		game = Session.Level(0);
+		Camera camera = Camera.main;
+		Color background = camera.backgroundColor;
+		game.Until(() => Session.Position.z > 60);
+		Assert.InRange(Vector3.Dot(Session.Position - camera.transform.position, Vector3.forward), 15, 35);
+		Assert.Equal(32, Player.self.jumpSpeed);
+		game.Do("wait 1");
+		Assert.InRange(RenderSettings.fogStartDistance, 80, 99);
+		Assert.InRange(camera.farClipPlane, 500, 590);
+		Assert.NotEqual(background, camera.backgroundColor);
 	}
 
 	[Fact]

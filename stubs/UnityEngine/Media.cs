@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, ClampForever = 8 }
 
 	public sealed class AnimationClip : Object
 	{
@@ -24,11 +24,10 @@ namespace UnityEngine
 	public sealed class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public AnimationClip clip;
+		internal AnimationClip clip;
 		string current;
 
 		public AnimationState this[string name] { get { AnimationState s; return name != null && states.TryGetValue(name, out s) ? s : null; } }
-		public bool isPlaying { get { return current != null; } }
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -66,8 +65,7 @@ namespace UnityEngine
 			if (current == null) return;
 			AnimationState s = states[current];
 			s.time += Time.deltaTime * s.speed;
-			if (s.time >= s.length && (s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong)) s.time -= s.length;
-			else if (s.time >= s.length && s.wrapMode != WrapMode.ClampForever) Stop();
+			if (s.time >= s.length && s.wrapMode != WrapMode.ClampForever) Stop();
 		}
 	}
 
@@ -99,14 +97,14 @@ namespace UnityEngine
 
 	public sealed class ParticleSystem : Component
 	{
-		public int emitted;
+		internal int emitted;
 		public void Emit(int count) { emitted += count; }
 	}
 
 	public sealed class ParticleEmitter : Component
 	{
 		public bool emit;
-		public int emitted;
+		internal int emitted;
 		public void Emit(int count) { emitted += count; }
 	}
 

@@ -130,7 +130,6 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() where T : class { return gameObject.GetComponentInParent<T>(); }
 		public bool CompareTag(string value) { return gameObject.tag == value; }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }

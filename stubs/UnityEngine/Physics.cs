@@ -79,7 +79,7 @@ namespace UnityEngine
 	public sealed class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public Vector3 velocity;
+		internal Vector3 velocity;
 
 		public void AddForce(Vector3 force) { velocity += force * Time.deltaTime; }
 		public void WakeUp() { }
@@ -87,7 +87,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		internal static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		internal static Dictionary<Component, HashSet<Collider>> inside = new Dictionary<Component, HashSet<Collider>>();
 
 		/// <summary>The triggers that a controller or body stood in at the last physics step.</summary>
