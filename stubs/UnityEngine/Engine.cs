@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal static List<Pending> invokes = new List<Pending>();
 		static List<Pending> destroys = new List<Pending>();
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		static List<KeyValuePair<string, AsyncOperation>> loads = new List<KeyValuePair<string, AsyncOperation>>();
+		static List<(string name, bool additive, AsyncOperation op)> loads = new List<(string, bool, AsyncOperation)>();
 		static Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 		static int building;
 		public static bool quit;
@@ -55,7 +55,7 @@ namespace UnityEngine
 		{
 			if (!scenes.ContainsKey(name)) { Debug.LogError("Level '" + name + "' is not in the build"); return null; }
 			AsyncOperation op = new AsyncOperation();
-			loads.Add(new KeyValuePair<string, AsyncOperation>(additive ? name : "\n" + name, op));
+			loads.Add((name, additive, op));
 			return op;
 		}
 
@@ -254,11 +254,11 @@ namespace UnityEngine
 		{
 			Time.Advance();
 			Input.NextFrame();
-			foreach (KeyValuePair<string, AsyncOperation> load in loads.ToArray())
+			foreach ((string name, bool additive, AsyncOperation op) load in loads.ToArray())
 			{
 				loads.Remove(load);
-				Build(load.Key.TrimStart('\n'), !load.Key.StartsWith("\n"));
-				load.Value.isDone = true;
+				Build(load.name, load.additive);
+				load.op.isDone = true;
 			}
 			Behaviour[] live = behaviours.FindAll(b => b.live).ToArray();
 			foreach (Behaviour b in live)

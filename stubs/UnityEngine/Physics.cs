@@ -56,23 +56,24 @@ namespace UnityEngine
 		public void Move(Vector3 motion)
 		{
 			Vector3 pos = transform.position;
+			List<Collider> solids = new List<Collider>(Physics.Solids(this));
 			foreach (int axis in new[] { 1, 0, 2 })
 			{
 				if (motion[axis] == 0) continue;
-				Vector3 from = pos;
+				Vector3 amin, amax;
+				Bounds(pos, out amin, out amax);
 				pos[axis] += motion[axis];
-				foreach (Collider solid in Physics.Solids(this))
+				foreach (Collider solid in solids)
 				{
-					Vector3 smin, smax, amin, amax, bmin, bmax;
+					Vector3 smin, smax, bmin, bmax;
 					solid.Bounds(out smin, out smax);
-					Bounds(from, out amin, out amax);
 					Bounds(pos, out bmin, out bmax);
 					if (Physics.Overlap(amin, amax, smin, smax) || !Physics.Overlap(bmin, bmax, smin, smax)) continue;
 					pos[axis] = motion[axis] > 0 ? smin[axis] - (bmax[axis] - pos[axis]) : smax[axis] + (pos[axis] - bmin[axis]);
 				}
 			}
 			transform.position = pos;
-			isGrounded = Physics.Touching(this, pos - new Vector3(0, 0.05f, 0));
+			isGrounded = Physics.Touching(this, solids, pos - new Vector3(0, 0.05f, 0));
 		}
 	}
 
@@ -119,11 +120,11 @@ namespace UnityEngine
 				if (!c.isTrigger && c.gameObject != mover.gameObject && !(c is CharacterController)) yield return c;
 		}
 
-		internal static bool Touching(Collider mover, Vector3 position)
+		internal static bool Touching(Collider mover, List<Collider> solids, Vector3 position)
 		{
 			Vector3 amin, amax, bmin, bmax;
 			mover.Bounds(position, out amin, out amax);
-			foreach (Collider c in Solids(mover))
+			foreach (Collider c in solids)
 			{
 				c.Bounds(out bmin, out bmax);
 				if (Overlap(amin, amax, bmin, bmax)) return true;
