@@ -47,9 +47,9 @@ public static partial class Scenes
 		Trap(traps, "jump bar", V(0, 1, 140), V(30, 2, 2), false, true, false);
 		Hint(root, TutorialType.turn, V(0, 3, 190));
 		Turn(root, "turn_left", V(0, 3, 245));
-		Hint(root, TutorialType.tilt, V(-80, 3, 245), 90);
+		Hint(root, TutorialType.tilt, V(-80, 3, 245), -90);
 		Trap(traps, "block", V(-140, 3, 235), V(2, 6, 8), false, false, true);
-		Hint(root, TutorialType.collectTreasure, V(-180, 3, 245), 90);
+		Hint(root, TutorialType.collectTreasure, V(-180, 3, 245), -90);
 		level.treasures = new[] { Treasure(root, V(-230, 3, 245), 90) };
 		Add<TutorialEndTrigger>(Box(root, "tutorial end", V(-300, 3, 245), V(2, 30, 30), true));
 	}

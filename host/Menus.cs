@@ -68,6 +68,8 @@ public static partial class Scenes
 		Add<TweenScale>(pm.sharePanel).from = Vector3.zero;
 		Label(pm.sharePanel, "share result", "Shared!");
 		Button(pm.sharePanel, "close", pm, "SharePanelOver");
+		// The sharing service's stand-in: send answers success at once and hides the share panel.
+		Opens(Button(share, "send", pm, "OnShareSuccess"), null, share);
 
 		// main menu
 		BetaPanel beta = Add<BetaPanel>(pm.mainPanel);
@@ -138,9 +140,6 @@ public static partial class Scenes
 		// levels
 		ChallengePanel challenge = Add<ChallengePanel>(pm.challengePanel);
 		challenge.selectedFollow = Add<SelectedFollow>(Go("selected", pm.challengePanel));
-		MissionsLabel missions = Add<MissionsLabel>(pm.challengePanel);
-		missions.missionLabel = Label(pm.challengePanel, "mission");
-		missions.missionNames = new[] { "Level 1: the road", "Level 2: the forest" };
 		GameObject grid = Go("grid", pm.challengePanel);
 		GameObject lockIcon = Icon(holder, "lock");
 		for (int i = 0; i < 2; i++)
@@ -200,6 +199,9 @@ public static partial class Scenes
 		challengeRunning.treasureObj = Go("treasure", cr);
 		challengeRunning.treasureLabel = Label(challengeRunning.treasureObj, "treasures", "0/10");
 		challengeRunning.countDownLabel = Label(cr, "count down");
+		MissionsLabel missions = Add<MissionsLabel>(cr);
+		missions.missionLabel = Label(cr, "mission");
+		missions.missionNames = new[] { "Level 1: the road", "Level 2: the forest" };
 		challengeRunning.tutorialObj = Hints(cr, "turn", "jump", "slide", "swipe", "tilt", "collect");
 		challengeRunning.turnTur = Find(challengeRunning.tutorialObj, "turn hint");
 		challengeRunning.upTur = Find(challengeRunning.tutorialObj, "jump hint");

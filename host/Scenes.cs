@@ -1,6 +1,7 @@
 // The scenes, in their plainest form: blank boxes for art, the names the scripts look up, and the
 // fields set as Unity's inspector would. Prefabs are built under an inactive holder.
 using System.Collections.Generic;
+using System.Linq;
 using AnimationOrTween;
 using UnityEngine;
 
@@ -98,7 +99,8 @@ public static partial class Scenes
 	{
 		holder = Hidden("prefabs");
 		GameObject music = Go("Music");
-		AudioSource coinSound = Sound(music, "Coin", 0.3f), skillSound = Sound(music, "trigger skill", 1);
+		Sound(music, "Coin", 0.3f);
+		Sound(music, "trigger skill", 1);
 
 		AudioPlayer audio = Add<AudioPlayer>(Go("AudioPlayer"));
 		audio.uiMusic = Sound(audio.gameObject, "ui music", 60, true);
@@ -120,13 +122,12 @@ public static partial class Scenes
 
 		AudioManager audioManager = Add<AudioManager>(audio.gameObject);
 		audioManager.musics = new List<AudioSource> { audio.uiMusic, audio.gameMusic, audio.cheer };
-		ModelControl model = player.rolesTrans.GetComponent<ModelControl>();
-		audioManager.effects = new List<AudioSource> { model.hitWallSound, model.slideSound, model.fallSound, model.runSound, model.jumpSound,
-			coinSound, skillSound, audio.rewardLife, audio.getTreasure, audio.levelEndEffect, audio.deadEffect };
 
 		BuildRoads(player);
 		BuildCamera();
 		BuildUI();
+		// Every other sound the scene holds is an effect.
+		audioManager.effects = Engine.Objects.Select(go => go.GetComponent<AudioSource>()).Where(a => a != null && !audioManager.musics.Contains(a)).ToList();
 	}
 
 	static Player BuildPlayer()
@@ -149,7 +150,7 @@ public static partial class Scenes
 		model.hitWallSound = Sound(sounds, "hit wall", 1);
 		model.slideSound = Sound(sounds, "slide", 1);
 		model.fallSound = Sound(sounds, "fall", 1);
-		model.runSound = Sound(sounds, "run", 1, true);
+		model.runSound = Sound(sounds, "run", 1);
 		model.jumpSound = Sound(sounds, "jump", 0.5f);
 		GameObject ragdoll = Go("ragdoll", holder);
 		Add<RagdollController>(ragdoll).rig = Add<Rigidbody>(ragdoll);

@@ -16,6 +16,8 @@ public class LevelEndPanel : MonoBehaviour
 	void OnEnable()
 	{
 		treasureLabel.text = LevelController.self.treasureCount + "/10";
+		restartButton.SetActive(true);
+		nextButton.SetActive(true);
 		// Restart and next buttons are hidden when the tutorial flag is not set.
 		if (!Data.Self.Tutorial)
 		{

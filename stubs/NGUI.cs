@@ -129,9 +129,9 @@ public class TweenScale : UITweener
 
 public class TweenColor : UITweener
 {
-	public Color from = Color.white, to = Color.white, value = Color.white;
+	public Color from = Color.white, to = Color.white;
 
-	protected override void Apply(float f) { value = Color.Lerp(from, to, f); }
+	protected override void Apply(float f) { }
 
 	public static TweenColor Begin(GameObject go, float duration, Color from, Color to)
 	{
@@ -147,7 +147,6 @@ public class TweenColor : UITweener
 public class UIPlayTween : MonoBehaviour
 {
 	public GameObject tweenTarget;
-	public Trigger trigger = Trigger.OnClick;
 	public EnableCondition ifDisabledOnPlay = EnableCondition.DoNothing;
 	public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
 
@@ -180,7 +179,7 @@ public class UIPlayTween : MonoBehaviour
 
 	void OnClick()
 	{
-		if (trigger == Trigger.OnClick) Play(true);
+		Play(true);
 	}
 }
 

@@ -26,6 +26,7 @@ public class LevelTests
 		Assert.DoesNotContain("lock(Clone)", screen);
 		game.Do("click 1");
 		Assert.Equal(1, Data.Self.CurrentLevel);
+		Assert.Contains("label mission: Level 2: the forest\n", game.Do("click start", "wait 0.5", "screen"));
 	}
 
 	[Fact]
@@ -131,8 +132,9 @@ public class LevelTests
 		Assert.Same(panels, GameObject.Find("share panel(Clone)").transform.parent);
 		game.Do("click cancel", "click giveup", "wait 1.1", "click share");
 		Assert.Same(panels, GameObject.Find("share panel(Clone)").transform.parent);
-		PanelManager.self.OnShareSuccess();
-		Assert.Contains("label share result: Shared!", game.Do("screen"));
+		string screen = game.Do("click send", "screen");
+		Assert.Contains("label share result: Shared!", screen);
+		Assert.DoesNotContain("share panel(Clone)", screen);
 		Assert.DoesNotContain("share popup panel", game.Do("click close", "screen"));
 	}
 }
@@ -176,5 +178,18 @@ public class LevelRuleTests
 		Assert.Equal(1, Data.Self.CurrentLevel);
 		game.Do("wait 0.5");
 		Assert.NotNull(GameObject.Find("level 2"));
+	}
+
+	[Fact]
+	public void TheLevelEndPanelOffersNextAgainAfterTheLastLevel()
+	{
+		Session game = Session.Level(1);
+		GameObject panel = PanelManager.self.levelEndPanel, next = panel.GetComponent<LevelEndPanel>().nextButton;
+		panel.SetActive(true);
+		Assert.False(next.activeSelf);
+		panel.SetActive(false);
+		Data.Self.CurrentLevel = 0;
+		panel.SetActive(true);
+		Assert.True(next.activeSelf);
 	}
 }

@@ -20,7 +20,8 @@ public class MenuTests
 		Session game = new Session();
 		string screen = game.Do("click setting", "slide music 0.3", "slide effect 0.4", "slide sensitive 0", "click tilt", "click chinese", "click home", "screen");
 		Assert.Contains("ui music (0.30)", screen);
-		Assert.Equal(0.4f, GameObject.Find("Music/Coin").GetComponent<AudioSource>().volume);
+		foreach (GameObject go in Engine.Objects)
+			if (go.GetComponent<AudioSource>() != null && !go.name.Contains("music") && go.name != "cheer") Assert.Equal(0.4f, go.GetComponent<AudioSource>().volume);
 		Assert.Equal(0.4f, NGUITools.soundVolume);
 		Assert.Equal(0.1f, Data.Self.Sensitive);
 		Assert.Equal(ControlOption.xinX, Data.Self.CurrentControl);

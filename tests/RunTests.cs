@@ -37,6 +37,10 @@ public class RunTests
 		game.Until(Paused);
 		Assert.True(Player.self.transform.forward.x < -0.9f);
 		Assert.Contains("label swipe hint", game.Do("touch", "screen"));
+		game.Until(() => Player.self.gameState == GameState.dead);
+		game.Until(Paused, 1);
+		Assert.True(Player.self.transform.forward.x < -0.9f);
+		Assert.Contains("label swipe hint", game.Do("touch", "screen"));
 		game.Do("wait 0.1", "swipe right");
 		game.Until(Paused);
 		Assert.Contains("label collect hint", game.Do("touch", "screen"));
@@ -180,7 +184,9 @@ public class DeathTests
 		game.Drive(Dead, corners: false);
 		Assert.Contains("sounds: game music (1.00), fall", game.Do("screen"));
 		run = Player.self.attribute;
-		Assert.Contains("panels: main panel\n", game.Do("wait 1", "click main", "screen"));
+		screen = game.Do("wait 1", "click main", "screen");
+		Assert.Contains("panels: main panel\n", screen);
+		Assert.DoesNotContain("run (", screen);
 		Assert.Equal(1, Data.Self.PlayTime);
 		Assert.Equal((int)run.CurDistance, Data.Self.MaxDistance);
 		Assert.Equal((int)run.CurScore, Data.Self.MaxScore);

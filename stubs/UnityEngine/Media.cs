@@ -97,15 +97,13 @@ namespace UnityEngine
 
 	public sealed class ParticleSystem : Component
 	{
-		internal int emitted;
-		public void Emit(int count) { emitted += count; }
+		public void Emit(int count) { }
 	}
 
 	public sealed class ParticleEmitter : Component
 	{
 		public bool emit;
-		internal int emitted;
-		public void Emit(int count) { emitted += count; }
+		public void Emit(int count) { }
 	}
 
 	/// <summary>A plain pinhole projection onto a 960 x 640 screen.</summary>

@@ -19,7 +19,6 @@ namespace UnityEngine
 
 	public sealed class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		internal override void Bounds(Vector3 position, out Vector3 min, out Vector3 max)
@@ -29,7 +28,7 @@ namespace UnityEngine
 			max = -min;
 			for (int i = 0; i < 8; i++)
 			{
-				Vector3 corner = center + new Vector3((i & 1) == 0 ? -size.x : size.x, (i & 2) == 0 ? -size.y : size.y, (i & 4) == 0 ? -size.z : size.z) / 2;
+				Vector3 corner = new Vector3((i & 1) == 0 ? -size.x : size.x, (i & 2) == 0 ? -size.y : size.y, (i & 4) == 0 ? -size.z : size.z) / 2;
 				Vector3 p = position + r * corner;
 				for (int a = 0; a < 3; a++)
 				{
