@@ -127,19 +127,14 @@ public class TweenScale : UITweener
 	}
 }
 
+/// <summary>Nothing is drawn, so the colour is not kept; the tween only runs its time.</summary>
 public class TweenColor : UITweener
 {
-	public Color from = Color.white, to = Color.white;
-
 	protected override void Apply(float f) { }
 
 	public static TweenColor Begin(GameObject go, float duration, Color from, Color to)
 	{
-		TweenColor tween = Begin<TweenColor>(go, duration);
-		tween.from = from;
-		tween.to = to;
-		tween.Apply(0f);
-		return tween;
+		return Begin<TweenColor>(go, duration);
 	}
 }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's media (not Unity's code): animations as named clips with
-// lengths and a running time, audio sources that play for their clip's length, particle counters,
-// cameras with a plain projection, and fog settings. Nothing is drawn or heard.
+// lengths and a running time, audio sources that play for their clip's length, particles that are
+// not drawn, cameras with a plain projection, and fog settings. Nothing is drawn or heard.
 using System.Collections.Generic;
 
 namespace UnityEngine
