@@ -15,6 +15,12 @@ public class AudioManager : MonoBehaviour
         Data.effectEvent += OnEffectVolumnChange;
     }
 
+    void OnDestroy()
+    {
+        Data.musicEvent -= OnMusicVolumnChange;
+        Data.effectEvent -= OnEffectVolumnChange;
+    }
+
     /// <summary>
     /// Applies the stored volumes once, since the events only fire when a value changes.
     /// </summary>

@@ -74,10 +74,11 @@ public class DeadFXController : MonoBehaviour
     //吃到宝藏
     public void OnEatTreasure()
     {
-        // Emitters stay on for 3 seconds; a second pickup within that window starts another
-        // coroutine, and the earlier one switches them off early.
+        // Emitters stay on for 3 seconds after the last pickup; a second pickup within that window
+        // stops the earlier countdown.
         eatTreasureEmitter.emit = true;
         shineFxEmitter.emit = true;
+        StopAllCoroutines();
         StartCoroutine(ExeEatTreasure());
     }
 

@@ -492,6 +492,7 @@ public class Player : MonoBehaviour
             //如果投射距离太远
             if (Vector3.Dot(tr.position - turnTrans.position, turnTrans.forward) > normalMaxShift)
             {
+                turnDirection = 0;
                 return;
             }
           

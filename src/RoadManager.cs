@@ -160,13 +160,12 @@ public class RoadManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Rerolls until the index differs from the last one; with a single prefab this loop never
-	/// ends.
+	/// Rerolls until the index differs from the last one; a single prefab is taken each time.
 	/// </summary>
 	private NewRoadInfo getTurn1()
 	{
 		int _index = turn1Index;
-		while(_index == turn1Index) {
+		while(turn1.Length > 1 && _index == turn1Index) {
 			_index = Random.Range(0, turn1.Length);
 		}
 		turn1Index = _index;
@@ -182,7 +181,7 @@ public class RoadManager : MonoBehaviour {
 	private NewRoadInfo getNormalTurn1()
 	{
 		int _index = normalTurn1Index;
-		while(_index == normalTurn1Index) {
+		while(normalTurn1.Length > 1 && _index == normalTurn1Index) {
 			_index = Random.Range(0, normalTurn1.Length);
 		}
 		normalTurn1Index = _index;
@@ -219,7 +218,7 @@ public class RoadManager : MonoBehaviour {
 	private NewRoadInfo getTurn2()
 	{
 		int _index = turn2Index;
-		while(_index == turn2Index) {
+		while(turn2.Length > 1 && _index == turn2Index) {
 			_index = Random.Range(0, turn2.Length);
 		}
 		turn2Index = _index;
@@ -234,7 +233,7 @@ public class RoadManager : MonoBehaviour {
 	private NewRoadInfo getNormalTurn2()
 	{
 		int _index = normalTurn2Index;
-		while(_index == normalTurn2Index) {
+		while(normalTurn2.Length > 1 && _index == normalTurn2Index) {
 			_index = Random.Range(0, normalTurn2.Length);
 		}
 		normalTurn2Index = _index;

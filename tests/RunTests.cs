@@ -92,6 +92,18 @@ public class EndlessTests
 		Assert.Equal(2, Streets().Count);
 		Assert.True(Player.self.moveSpeed > 30);
 		Assert.InRange(Vector3.Dot(Session.Position - Camera.main.transform.position, Player.self.transform.forward), 10, 40);
+
+		game = new Session();
+		Data.Self.Tutorial = true;
+		RoadManager roads = RoadManager.self;
+		roads.turn1 = new[] { roads.turn1[0] };
+		roads.normalTurn1 = new[] { roads.normalTurn1[0] };
+		roads.turn2 = new[] { roads.turn2[0] };
+		roads.normalTurn2 = new[] { roads.normalTurn2[0] };
+		List<NewRoadInfo> infos = new List<NewRoadInfo>();
+		Assert.True(System.Threading.Tasks.Task.Run(() => { game.Do("click start", "wait 0.5"); for (int i = 0; i < 20; i++) roads.generateNextRoad(infos); }).Wait(5000));
+		Assert.Equal(1, Live(roads.turn1[0].name));
+		Assert.Contains(infos, info => info.Tag == roads.turn2[0].name);
 	}
 
 	[Fact]

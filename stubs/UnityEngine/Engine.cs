@@ -234,6 +234,7 @@ namespace UnityEngine
 			if (component is Behaviour b)
 			{
 				if (b.live) { b.live = false; Call(b, "OnDisable"); }
+				if (b.awoken) Call(b, "OnDestroy");
 				coroutines.RemoveAll(c => c.owner == b);
 				behaviours.Remove(b);
 			}
