@@ -4,5 +4,5 @@
 public class ControlOption
 {
 	public const int swipe = 0;
-	public const int xinX = 1;
+	public const int acceleration = 1;
 }

@@ -24,7 +24,7 @@ public class OptionsPanel : MonoBehaviour
 		
 		swipeChooseIcon.SetActive(Data.Self.CurrentControl == ControlOption.swipe);
 		// The second control option is the tilt (acceleration) control.
-		accelerationChooseIcon.SetActive(Data.Self.CurrentControl == ControlOption.xinX);
+		accelerationChooseIcon.SetActive(Data.Self.CurrentControl == ControlOption.acceleration);
 	}
 	
 	public void OnSensitiveChange()
@@ -54,7 +54,7 @@ public class OptionsPanel : MonoBehaviour
 	
 	void ChooseAcceleration()
 	{
-		Data.Self.CurrentControl = ControlOption.xinX;
+		Data.Self.CurrentControl = ControlOption.acceleration;
 		swipeChooseIcon.SetActive(false);
 		accelerationChooseIcon.SetActive(true);
 	}

@@ -372,7 +372,7 @@ public class Player : MonoBehaviour
         }
         // Swipe/key mode steps one lane per gesture; tilt mode moves the gear continuously,
         // clamped to ±0.3 g.
-        if (currentControl == 0 && !sensorTest)
+        if (currentControl == ControlOption.swipe && !sensorTest)
         {
             if (m_gestureId == Gesture.left)
             {

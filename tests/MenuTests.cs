@@ -24,7 +24,7 @@ public class MenuTests
 			if (go.GetComponent<AudioSource>() != null && !go.name.Contains("music") && go.name != "cheer") Assert.Equal(0.4f, go.GetComponent<AudioSource>().volume);
 		Assert.Equal(0.4f, NGUITools.soundVolume);
 		Assert.Equal(0.1f, Data.Self.Sensitive);
-		Assert.Equal(ControlOption.xinX, Data.Self.CurrentControl);
+		Assert.Equal(ControlOption.acceleration, Data.Self.CurrentControl);
 		Assert.Contains("label tilt chosen", screen);
 		Assert.DoesNotContain("label swipe chosen", screen);
 		Assert.Contains("label title cn", screen);

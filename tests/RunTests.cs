@@ -124,7 +124,7 @@ public class EndlessTests
 
 		game = new Session();
 		Data.Self.Tutorial = true;
-		Data.Self.CurrentControl = ControlOption.xinX;
+		Data.Self.CurrentControl = ControlOption.acceleration;
 		Data.Self.Sensitive = 0.5f;
 		game.Do("click start", "wait 0.5", "tilt 0.3", "wait 0.2");
 		Assert.Equal(0.3f, Player.self.normalShiftGear, 2);
