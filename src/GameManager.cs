@@ -43,8 +43,7 @@ public class GameManager : MonoBehaviour {
 
 	IEnumerator ExecuteLoadLevel() {
 		LoadingPanel.self.ShowLoading();
-		int _index = Data.Self.CurrentLevel;
-		string levelName = levelNames[_index];
+		string levelName = levelNames[Data.Self.CurrentLevel];
 		// The tutorial level is forced while the tutorial flag is false, whatever the current
 		// level is.
 		if(!Data.Self.Tutorial) {

@@ -103,9 +103,8 @@ public class LevelEndPanel : MonoBehaviour
 	
 	public void NextLevel()
 	{
-		int curLevel = Data.Self.CurrentLevel;
 		// Clamped so the level index never passes the last level.
-		Data.Self.CurrentLevel = Mathf.Clamp(curLevel + 1, 0, GameManager.self.levelNames.Length - 1);
+		Data.Self.CurrentLevel = Mathf.Clamp(Data.Self.CurrentLevel + 1, 0, GameManager.self.levelNames.Length - 1);
 		Player.self.Restart();
 		PanelManager.self.levelEndPanel.SetActive(false);
 		PanelManager.self.StartChallenge();

@@ -20,8 +20,6 @@ public class MapManager: MonoBehaviour {
 	private GameObject _roadObj;
 	private StreetUtil _roadSu;
 	private RoadUtil _ru;
-	private Vector3 _newLocation;
-	private Quaternion _newRot;
 
 	void Awake()
 	{
@@ -62,10 +60,7 @@ public class MapManager: MonoBehaviour {
 
 	IEnumerator initRoads()
 	{
-		Vector3 _loc = startPoint.position;
-		Quaternion _rot = startPoint.rotation;
-		
-		yield return StartCoroutine(createRoad(_loc, _rot));
+		yield return StartCoroutine(createRoad(startPoint.position, startPoint.rotation));
 	}
 
 	/// <summary>
@@ -119,8 +114,6 @@ public class MapManager: MonoBehaviour {
 			return;
 
 		su.TriggerRoad(idx);
-		_newLocation = su.GetEndLocation();
-		_newRot = su.GetEndRotation();
-		StartCoroutine(createRoad(_newLocation, _newRot));
+		StartCoroutine(createRoad(su.GetEndLocation(), su.GetEndRotation()));
 	}
 }

@@ -788,7 +788,7 @@ public class Player : MonoBehaviour
         }
         else
         {
-            normalShiftGear = (int)Mathf.Sign(normalShift);
+            normalShiftGear = Mathf.Sign(normalShift);
         }
     }
 

@@ -103,8 +103,7 @@ public class RoadManager : MonoBehaviour {
 	/// </summary>
 	public void getRoad1(List<NewRoadInfo> _infos)
 	{
-		int _level = (int)Player.self.playTime;
-		switch(_level) {
+		switch((int)Player.self.playTime) {
 		case 0:
 			_infos.Add(getNormal1());
 			_infos.Add(getNormal1());
@@ -132,8 +131,7 @@ public class RoadManager : MonoBehaviour {
 	
 	public void getRoad2(List<NewRoadInfo> _infos)
 	{
-		int _level = (int)Player.self.playTime;
-		switch(_level) {
+		switch((int)Player.self.playTime) {
 		case 0:
 			_infos.Add(getNormal2());
 			_infos.Add(getNormal2());

@@ -198,7 +198,7 @@ public class RunningPanel : MonoBehaviour
     public void ShowDistance(int dis)
     {
         // For example, a dis of 500 shows as "500 m".
-        boardLabel.text = "" + dis + " " + "m";
+        boardLabel.text = "" + dis + " m";
         distanceBoard.SetActive(true);
         TweenColor.Begin(distanceBoard, 1, fromColor, toColor);
         TweenScale.Begin(distanceBoard, 1, fromScale, toScale);

@@ -17,6 +17,6 @@ public class SplinePoint {
 /// </summary>
 public class GameObjectNameComparer : IComparer {
    int IComparer.Compare(object a, object b) {
-      return (((Transform)a).name).CompareTo(((Transform)b).name);
+      return ((Transform)a).name.CompareTo(((Transform)b).name);
    }
 }

@@ -24,14 +24,12 @@ public class StreetUtil : MonoBehaviour {
 	//获取当前路段的出口
 	public Vector3 GetEndLocation () {
 		// Call only after TriggerRoad; curRoads is null until then and after recycleRoads.
-		int roadCount = curRoads.Count;
-		return curRoads[roadCount-1].GetComponent<RoadUtil>().getNextPosition();
+		return curRoads[curRoads.Count-1].GetComponent<RoadUtil>().getNextPosition();
 	}
 	
 	public Quaternion GetEndRotation () {
 	
-		int roadCount = curRoads.Count;
-		return curRoads[roadCount-1].GetComponent<RoadUtil>().getNextRotation();
+		return curRoads[curRoads.Count-1].GetComponent<RoadUtil>().getNextRotation();
 	}
 	
 	public IEnumerator createNextRoad ( List<NewRoadInfo> _infos ) {
