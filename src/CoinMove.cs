@@ -3,7 +3,7 @@ using UnityEngine;
 public class CoinMove : MonoBehaviour
 {
     private bool actived = false;
-    private float startTime = 0;
+    private float pullFactor = 0;
     private Transform tr;
 
     void Awake()
@@ -16,14 +16,14 @@ public class CoinMove : MonoBehaviour
     }
 
     /// <summary>
-    /// startTime grows by 5 per second and is used as the Lerp factor, so the coin reaches the
+    /// pullFactor grows by 5 per second and is used as the Lerp factor, so the coin reaches the
     /// player after about 0.2 s.
     /// </summary>
     void Update()
     {
         if (!actived) return;
-        startTime += Time.deltaTime * 5;
-        tr.position = Vector3.Lerp(tr.position, Player.self.transform.position, startTime);
+        pullFactor += Time.deltaTime * 5;
+        tr.position = Vector3.Lerp(tr.position, Player.self.transform.position, pullFactor);
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ public class CoinMove : MonoBehaviour
         if (Player.self.magnetLastTime > 0)
         {
             actived = true;
-            startTime = 0;
+            pullFactor = 0;
         }
     }
 }

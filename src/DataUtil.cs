@@ -99,11 +99,11 @@ public class DataUtil
 		{
 			// Decrypt returns null when the cipher fails, which falls through to deleting the
 			// saved key.
-			string tempStr = Decrypt(PlayerPrefs.GetString("data"));
+			string jsonStr = Decrypt(PlayerPrefs.GetString("data"));
 			
-			if (!string.IsNullOrEmpty(tempStr))
+			if (!string.IsNullOrEmpty(jsonStr))
 			{
-				table = tempStr.hashtableFromJson();
+				table = jsonStr.hashtableFromJson();
 				
 				string uniqueIdentifier = SystemInfo.deviceUniqueIdentifier;
 				if (string.IsNullOrEmpty(uniqueIdentifier))
@@ -163,36 +163,36 @@ public class DataUtil
 	/// Both directions must use the same key, mode and padding or older saves fail to decrypt and
 	/// are dropped.
 	/// </summary>
-	private static string Encrypt(string toE)
+	private static string Encrypt(string toEncrypt)
     {
         byte[] keyArray = UTF8Encoding.UTF8.GetBytes("PLACEHOLDER_KEY_32_BYTES_0000000");
-        RijndaelManaged rDel = new RijndaelManaged();
-        rDel.Key = keyArray;
-        rDel.Mode = CipherMode.ECB;
-        rDel.Padding = PaddingMode.PKCS7;
+        RijndaelManaged rijndael = new RijndaelManaged();
+        rijndael.Key = keyArray;
+        rijndael.Mode = CipherMode.ECB;
+        rijndael.Padding = PaddingMode.PKCS7;
 
-        ICryptoTransform cTransform = rDel.CreateEncryptor();
-        byte[] toEncryptArray = UTF8Encoding.UTF8.GetBytes(toE);
+        ICryptoTransform cTransform = rijndael.CreateEncryptor();
+        byte[] toEncryptArray = UTF8Encoding.UTF8.GetBytes(toEncrypt);
         byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
         return Convert.ToBase64String(resultArray, 0, resultArray.Length);
 
     }
 
-	private static string Decrypt(string toD)
+	private static string Decrypt(string toDecrypt)
     {
         byte[] keyArray = UTF8Encoding.UTF8.GetBytes("PLACEHOLDER_KEY_32_BYTES_0000000");
-        RijndaelManaged rDel = new RijndaelManaged();
-        rDel.Key = keyArray;
-        rDel.Mode = CipherMode.ECB;
-        rDel.Padding = PaddingMode.PKCS7;
+        RijndaelManaged rijndael = new RijndaelManaged();
+        rijndael.Key = keyArray;
+        rijndael.Mode = CipherMode.ECB;
+        rijndael.Padding = PaddingMode.PKCS7;
 
-        ICryptoTransform cTransform = rDel.CreateDecryptor();
+        ICryptoTransform cTransform = rijndael.CreateDecryptor();
         // This conversion sits outside the try, so invalid Base64 throws instead of returning
         // null.
-        byte[] toEncryptArray = Convert.FromBase64String(toD);
+        byte[] toDecryptArray = Convert.FromBase64String(toDecrypt);
 		try
 		{
-	        byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+	        byte[] resultArray = cTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
 	        return UTF8Encoding.UTF8.GetString(resultArray);
 
 		}

@@ -44,9 +44,9 @@ public class RunningPanel : MonoBehaviour
     public void EatCoin()
     {
         //玩家的屏幕坐标
-        Vector3 tempVector3 = Camera.main.WorldToScreenPoint(Player.self.transform.position);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(Player.self.transform.position);
         //玩家的UGUI坐标
-        Vector3 frompos = UICamera.currentCamera.ScreenToWorldPoint(tempVector3);
+        Vector3 frompos = UICamera.currentCamera.ScreenToWorldPoint(screenPos);
         Vector3 topos = coinToTransform.position;
         // The start point takes the target's depth so the coin moves only in the UI plane.
         frompos.z = topos.z;

@@ -8,8 +8,8 @@ public class Scoll : MonoBehaviour
 {
     private bool touchOver;
 
-    private Vector2 mouse = Vector2.zero;
-    private Vector2 mouseUp = Vector2.up;
+    private Vector2 touchStart = Vector2.zero;
+    private Vector2 upDirection = Vector2.up;
 
     private float angleValue = 0.6f;
     private float length = 10;
@@ -36,7 +36,7 @@ public class Scoll : MonoBehaviour
         int count = Input.touchCount;
         if (count == 0)
         {
-            mouse = Vector2.zero;
+            touchStart = Vector2.zero;
             touchOver = false;
             return;
         }
@@ -45,15 +45,15 @@ public class Scoll : MonoBehaviour
             Touch touch = Input.GetTouch(0);
             // Zero doubles as no start yet, so a touch starting exactly at screen origin is
             // re-recorded on the next frame.
-            if (mouse != Vector2.zero)
+            if (touchStart != Vector2.zero)
             {
                 Vector2 currPos = touch.position;
-                float upValue = Vector2.Dot(mouseUp, (currPos - mouse).normalized);
+                float upValue = Vector2.Dot(upDirection, (currPos - touchStart).normalized);
                 // 0.6 is the cosine of about 53 degrees: steeper swipes go up or down, flatter
                 // ones left or right, each needing at least 10 pixels.
                 if (upValue >= angleValue)
                 {
-                    if (currPos.y - mouse.y >= length)
+                    if (currPos.y - touchStart.y >= length)
                     {
                         Player.self.SetGestureId(Gesture.up);
                         touchOver = true;
@@ -61,7 +61,7 @@ public class Scoll : MonoBehaviour
                 }
                 else if (upValue <= -angleValue)
                 {
-                    if (mouse.y - currPos.y >= length)
+                    if (touchStart.y - currPos.y >= length)
                     {
                         Player.self.SetGestureId(Gesture.down);
                         touchOver = true;
@@ -69,12 +69,12 @@ public class Scoll : MonoBehaviour
                 }
                 else if (upValue > -angleValue && upValue < angleValue)
                 {
-                    if (mouse.x - currPos.x >= length)
+                    if (touchStart.x - currPos.x >= length)
                     {
                         Player.self.SetGestureId(Gesture.left);
                         touchOver = true;
                     }
-                    else if (currPos.x - mouse.x >= length)
+                    else if (currPos.x - touchStart.x >= length)
                     {
                         Player.self.SetGestureId(Gesture.right);
                         touchOver = true;
@@ -83,7 +83,7 @@ public class Scoll : MonoBehaviour
             }
             else
             {
-                mouse = touch.position;
+                touchStart = touch.position;
             }
         }
     }

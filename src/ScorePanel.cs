@@ -18,15 +18,15 @@ public class ScorePanel : MonoBehaviour {
 		treasureLabel.text=""+Data.Self.Treasure;
 		
 		// Counts levels with at least one star as completed missions.
-		int j = 0;
+		int completeCount = 0;
 		for (int i = 0; i < GameManager.self.levelNames.Length; i++) 
 		{
 			if(Data.Self.GetLevelStar(i)>0)
 			{
-				j++;
+				completeCount++;
 			}
 		}
-		completeMissionCountLabel.text=""+j;
+		completeMissionCountLabel.text=""+completeCount;
 		totalTreasureCountLabel.text=""+Data.Self.TotalTreasure;
 		totalResurrectCountLabel.text=""+Data.Self.TotalResurrect;
 	}
