@@ -10,9 +10,6 @@ public class FailPanel : MonoBehaviour
 	
 	private int preMessageIndex = 0;
 
-	/// <summary>
-	/// Raises the enable event.
-	/// </summary>
 	void OnEnable()
 	{
 		crystalLabel.text = string.Empty + Player.self.attribute.CurCoin;
