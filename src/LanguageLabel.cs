@@ -26,7 +26,7 @@ public class LanguageLabel : MonoBehaviour
 	void OnUpdate(int val)
 	{
 		// Language 0 shows English and 1 shows Chinese; any other value hides both labels.
-		enLabel.SetActive(val == 0);
-		cnLabel.SetActive(val == 1);
+		enLabel.SetActive(val == (int)LabelLanguage.english);
+		cnLabel.SetActive(val == (int)LabelLanguage.chinese);
 	}
 }

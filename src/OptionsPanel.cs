@@ -61,12 +61,12 @@ public class OptionsPanel : MonoBehaviour
 	
 	void ChooseEnglish()
 	{
-		Data.Self.CurrentLanguage = 0;
+		Data.Self.CurrentLanguage = (int)LabelLanguage.english;
 	}
 	
 	void ChooseChinese()
 	{
-		Data.Self.CurrentLanguage = 1;
+		Data.Self.CurrentLanguage = (int)LabelLanguage.chinese;
 	}
 	
 	void Back()
