@@ -70,10 +70,15 @@ public static partial class Scenes
 		objects.traps = new[] { objects.traps[0], Traps(root, "traps 2", trapZ + 10) };
 		Floor(root, 0, 30, 30, 60);
 		Add<CanHitTrigger>(Box(root, "can hit", V(0, 3, 1), V(30, 30, 2), true)).canHit = true;
-		GameObject end = Box(root, "road end", V(0, 3, 56), V(30, 30, 2), true);
-		Add<RoadEndTrigger>(end);
-		Go("revive point", end, V(0, -3, 0));
+		RoadEnd(Box(root, "road end", V(0, 3, 56), V(30, 30, 2), true), 0);
 		return root;
+	}
+
+	// A runner who dies further on revives on the road below this box, facing the yaw.
+	static void RoadEnd(GameObject box, float yaw)
+	{
+		Add<RoadEndTrigger>(box);
+		Go("revive point", box, V(0, -3, 0), yaw);
 	}
 
 	static GameObject Turn(GameObject root, string name, Vector3 center)
@@ -91,6 +96,7 @@ public static partial class Scenes
 		Floor(root, 0, 15, 30, 30);
 		Floor(root, left ? -15 : 15, 45, 60, 30);
 		Turn(root, left ? "turn_left" : "turn_right", V(0, 3, 45));
+		RoadEnd(Box(root, "road end", V(left ? -40 : 40, 3, 45), V(2, 30, 30), true), left ? -90 : 90);
 		return root;
 	}
 
@@ -113,6 +119,7 @@ public static partial class Scenes
 			StreetEndTrigger exit = Add<StreetEndTrigger>(Box(root, "street end " + side, V(side == 1 ? -40 : 40, 3, 55), V(2, 30, 30), true));
 			exit.myStreetUtil = street;
 			exit.index = side;
+			RoadEnd(exit.gameObject, side == 1 ? -90 : 90);
 		}
 		return root;
 	}

@@ -271,6 +271,22 @@ public class RunRuleTests
 		game.HitABlock();
 		game.Do("wait 1", "click revive");
 		Assert.Equal(roadEnd.transform.GetChild(0).position, Session.Position);
+
+		game = Session.Endless();
+		Vector3 heading = Player.self.transform.forward, turned = Session.Position;
+		bool exited = false;
+		game.Drive(() =>
+		{
+			if (Player.self.transform.forward != heading) { heading = Player.self.transform.forward; turned = Session.Position; }
+			foreach (Collider c in UnityEngine.Physics.Inside(Player.self.GetComponent<CharacterController>()))
+				exited |= c.name.StartsWith("street end");
+			return exited;
+		});
+		game.HitABlock();
+		float death = Vector3.Dot(Session.Position - turned, heading);
+		game.Do("wait 1", "click revive");
+		Assert.InRange(Vector3.Dot(Session.Position - turned, heading), 0, death);
+		Assert.Equal(heading, Player.self.transform.forward);
 	}
 
 	[Fact]
